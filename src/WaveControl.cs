@@ -41,7 +41,7 @@ public class WaveControl : MonoBehaviour {
 	void Start()
 	{
 		// Editing the shared mesh changes every object that uses this mesh asset.
-		Mesh = (Mesh) GetComponent<MeshFilter>().sharedMesh;
+		Mesh = GetComponent<MeshFilter>().sharedMesh;
 		Verts = Mesh.vertices;
 		VertNormals = Mesh.normals;
 
@@ -72,20 +72,15 @@ public class WaveControl : MonoBehaviour {
 	void Update () {
 		// The offsets keep growing. The texture wrap mode decides what the samples return past
 		// 0..1.
-		Vector2 Offset = BWmapScrollSpeed * Time.deltaTime;
-		BWScrollOffset += Offset;
-
-		Offset = OWmapScrollSpeed * Time.deltaTime;
-		OWScrollOffset += Offset;
+		BWScrollOffset += BWmapScrollSpeed * Time.deltaTime;
+		OWScrollOffset += OWmapScrollSpeed * Time.deltaTime;
 
 
-		float y = 0.0f;
 		for (var i=0; i < Verts.Length; i++)
 		{
-			y = 0f;
 			// Height is the red channel (0..1) times the layer height. For example, r 0.6 × 0.5 =
 			// 0.3, and the overlay adds to it.
-			y = BWTexture.GetPixelBilinear (Verts [i].x * BWScale + BWScrollOffset.x, Verts [i].z * BWScale + BWScrollOffset.y).r * BWCurrentHeight;
+			float y = BWTexture.GetPixelBilinear (Verts [i].x * BWScale + BWScrollOffset.x, Verts [i].z * BWScale + BWScrollOffset.y).r * BWCurrentHeight;
 			y += OWTexture.GetPixelBilinear (Verts [i].x * OWScale + OWScrollOffset.x, Verts [i].z * OWScale + OWScrollOffset.y).r * OWCurrentHeight;
 			// Only y changes, so x/z and the sample points stay fixed.
 			Verts [i].y = y;
